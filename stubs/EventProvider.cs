@@ -32,8 +32,9 @@ namespace System.Diagnostics.Eventing
             for (int i = 0; i < dataCount; i++, descriptor += 16)
                 payload.Write(new ReadOnlySpan<byte>((void*)*(ulong*)descriptor, (int)*(uint*)(descriptor + 8)));
 
+            byte[] bytes = payload.ToArray();
             foreach (EventTraceSession session in EventTraceSession.ListeningTo(providerId))
-                session.Receive(eventDescriptor, payload.ToArray());
+                session.Receive(eventDescriptor, bytes);
             return true;
         }
     }
