@@ -48,12 +48,12 @@ namespace WecFwdChans.DummyEvent
 
                 // The size is in bytes and counts the terminating null character. For example,
                 // "abc" gives (3 + 1) * 2 = 8 bytes.
-                userData->Size = (uint)(PropUnicodeString.Length + 1) * 2;
+                userData->Size = (uint)(PropUnicodeString.Length + 1) * sizeof(char);
 
                 // This points at the parameter's own stack slot, which stays valid until this
                 // method returns.
                 userData[1].DataPointer = (ulong)&PropUInt32;
-                userData[1].Size = 4;
+                userData[1].Size = sizeof(uint);
 
                 // Pinning keeps the string from moving while the event is written.
                 fixed (char* pArg1 = PropUnicodeString)
